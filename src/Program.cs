@@ -34,11 +34,11 @@ namespace TextToVideoConverter
             
             InitializeComponent();
 			 
-			 this.Size = new Size(692, 500);
+			 this.Size = new Size(1090, 580);
 			
-			  this.MinimumSize = new Size(692, 500);
+			  this.MinimumSize = new Size(1090, 580);
 			  
-			   this.MaximumSize = new Size(692, 500); 
+			   this.MaximumSize = new Size(1090, 580); 
 			
 			
 			this.SetBounds(Screen.PrimaryScreen.Bounds.Width/2-this.Size.Width/2,Screen.PrimaryScreen.Bounds.Height/2-this.Size.Height/2,0,0,BoundsSpecified.Location); 
@@ -287,6 +287,15 @@ namespace TextToVideoConverter
         }
 
 
+    }
+
+    static class Program
+    {
+        [STAThread]
+        static void Main()
+        {
+            Application.Run(new TextToVideoConverter());
+        }
     }
 
 }

@@ -153,7 +153,7 @@ namespace TextToVideoConverter
             // 
             this.txt_Output.Location = new System.Drawing.Point(13, 247);
             this.txt_Output.Name = "txt_Output";
-            this.txt_Output.Size = new System.Drawing.Size(981, 20);
+            this.txt_Output.Size = new System.Drawing.Size(509, 20);
             this.txt_Output.TabIndex = 34;
             // 
             // btnAviPath
