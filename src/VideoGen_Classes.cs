@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.IO;
 using NAudio;
 using NAudio.Wave;
+using NLayer.NAudioSupport;
 
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
@@ -340,7 +341,7 @@ namespace VideoGen
 
         public string LoopMP3(string file, int seconds)
         {
-            Mp3FileReader SourceMP3 = new Mp3FileReader(file);
+            Mp3FileReader SourceMP3 = new Mp3FileReader(file, wf => new Mp3FrameDecompressor(wf));
 
             double total_seconds = SourceMP3.TotalTime.TotalSeconds;
 
@@ -378,7 +379,7 @@ namespace VideoGen
             progress = "Reading mp3...";
             this.backgroundWorker1.ReportProgress(90);
             FileStream fs = new FileStream(mp3File, FileMode.Open);
-            Mp3FileReader reader = new Mp3FileReader(fs);
+            Mp3FileReader reader = new Mp3FileReader(fs, wf => new Mp3FrameDecompressor(wf));
             WaveFileWriter.CreateWaveFile(outputFile, reader);
             fs.Close();
             reader.Close();
@@ -473,7 +474,7 @@ namespace VideoGen
         private void WriteOnce(String file, Stream output)
         {
             Mp3Frame frame;
-            Mp3FileReader SourceMP3 = new Mp3FileReader(file);
+            Mp3FileReader SourceMP3 = new Mp3FileReader(file, wf => new Mp3FrameDecompressor(wf));
 
             if (output.Position == 0 && SourceMP3.Id3v2Tag != null)
             {
