@@ -170,11 +170,21 @@ namespace TextToVideoConverter
 
             //Genearate video without Audio 
             AviManager aviManager = gen.Generate_Video(gen.Get_File(RTBTXT), avifilename, url, background_folder);
+            if (backgroundWorker1.CancellationPending)
+            {
+                aviManager.Close();
+                e.Cancel = true;
+                return;
+            }
             //Audio is added to AVI 
 
             gen.Add_Audio(music_folder, gen.Get_File(RTBTXT).Count, aviManager);
 
-			Thread.Sleep(10000);
+            e.Cancel = backgroundWorker1.CancellationPending;
+            if (!e.Cancel)
+            {
+                Thread.Sleep(10000);
+            }
         }
 
         private void Generation_ProgressChanged(object sender, ProgressChangedEventArgs e)

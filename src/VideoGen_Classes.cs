@@ -231,6 +231,10 @@ namespace VideoGen
 
             foreach (string line in lines)
             {
+                if (this.backgroundWorker1.CancellationPending)
+                {
+                    break;
+                }
 
                 if (lineno == 1)
                 {
