@@ -30,8 +30,7 @@ namespace TextToVideoConverter.Tests
             {
                 form.Show();
                 AssertInside(form);
-                Rectangle output = form.Controls.Find("txt_Output", true)[0].Bounds;
-                Assert.False(output.IntersectsWith(form.Controls.Find("txt_Url", true)[0].Bounds), "txt_Output lies over txt_Url");
+                Assert.False(Find(form, "txt_Output").Bounds.IntersectsWith(Find(form, "txt_Url").Bounds), "txt_Output lies over txt_Url");
             }
         }
 
