@@ -1,5 +1,6 @@
 using System;
 
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -164,12 +165,11 @@ namespace TextToVideoConverter
         private void Generation_DoWork(object sender, DoWorkEventArgs e)
         {
 
-            background_folder = TxtBackgroundSource.Text;
-            music_folder = TxtMusicSource.Text;
+            List<string> lines = (List<string>)e.Argument;
 			
 
             //Genearate video without Audio 
-            AviManager aviManager = gen.Generate_Video(gen.Get_File(RTBTXT), avifilename, url, background_folder);
+            AviManager aviManager = gen.Generate_Video(lines, avifilename, url, background_folder);
             if (backgroundWorker1.CancellationPending)
             {
                 aviManager.Close();
@@ -178,7 +178,7 @@ namespace TextToVideoConverter
             }
             //Audio is added to AVI 
 
-            gen.Add_Audio(music_folder, gen.Get_File(RTBTXT).Count, aviManager);
+            gen.Add_Audio(music_folder, lines.Count, aviManager);
 
             e.Cancel = backgroundWorker1.CancellationPending;
             if (!e.Cancel)
@@ -200,6 +200,11 @@ namespace TextToVideoConverter
             this.PanelProgress.Visible = false;
 
 			this.StartPosition = FormStartPosition.CenterScreen;
+
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+            }
         }
 
         #endregion
@@ -270,11 +275,13 @@ namespace TextToVideoConverter
 
 
                 url = txt_Url.Text;
+                background_folder = TxtBackgroundSource.Text;
+                music_folder = TxtMusicSource.Text;
                 btnStart.Text = "Processing";
                 LBLProgress.Visible = true;
                 PanelProgress.Visible = true;
                 progressBar.Value = 0;
-                backgroundWorker1.RunWorkerAsync();
+                backgroundWorker1.RunWorkerAsync(gen.Get_File(RTBTXT));
             }
         }
 
@@ -288,8 +295,10 @@ namespace TextToVideoConverter
                 backgroundWorker1.CancelAsync();
 
             }
-
-            ResetForm();
+            else
+            {
+                ResetForm();
+            }
         }
 
         private void timer1_Tick(object sender, EventArgs e)

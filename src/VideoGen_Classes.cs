@@ -95,7 +95,7 @@ namespace VideoGen
 
                 String temp = Path.Combine(Path.GetDirectoryName(audiofile), Path.GetFileNameWithoutExtension(audiofile) + ".wav");
 
-                if (audiofile.EndsWith("mp3"))
+                if (audiofile.EndsWith("mp3", StringComparison.OrdinalIgnoreCase))
                 {
                     progress = "Adding audio to AVI...";
                     this.backgroundWorker1.ReportProgress(75);

@@ -103,28 +103,70 @@ namespace TextToVideoConverter.Tests
         public void Stop_EndsTheWorkEarlyWithAClosedAviAndStartEnabled()
         {
             string avi = Path.Combine(NewFolder(), "out.avi");
-            using (Form form = new global::TextToVideoConverter.TextToVideoConverter())
+            using (Form form = NewFilledForm(avi))
             {
-                form.Show();
-                Find(form, "RTBTXT").Text = string.Join("\n\n", new string('x', 20).ToCharArray());
-                Find(form, "txt_Url").Text = "www.example.com";
-                Find(form, "txt_Output").Text = avi;
-                Find(form, "TxtBackgroundSource").Text = NewFolder();
-                Find(form, "TxtMusicSource").Text = NewFolder();
-
                 ((Button)Find(form, "btnStart")).PerformClick();
+                Assert.StartsWith("1. x\n\n2. x\n", Find(form, "RTBTXT").Text);
                 ((Button)Find(form, "btnStop")).PerformClick();
+                Assert.False(Find(form, "btnStart").Enabled, "Start is enabled while the work is still busy");
                 Stopwatch watch = Stopwatch.StartNew();
-                while (Find(form, "PanelProgress").Visible && watch.Elapsed.TotalSeconds < 30)
-                {
-                    Application.DoEvents();
-                    Thread.Sleep(20);
-                }
+                WaitForReset(form);
 
                 Assert.True(watch.Elapsed.TotalSeconds < 9, "the work ran on for " + watch.Elapsed);
                 Assert.True(Find(form, "btnStart").Enabled);
                 int frames = int.Parse(Ffprobe("-select_streams v -count_frames -show_entries stream=nb_read_frames " + avi));
                 Assert.InRange(frames, 2, 21);
+            }
+        }
+
+        [Fact]
+        public void Start_ShowsAMessageWhenTheWorkFails()
+        {
+            using (Form form = NewFilledForm(Path.Combine(NewFolder(), "missing", "out.avi")))
+            {
+                bool shown = false;
+                System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 100 };
+                closer.Tick += delegate
+                {
+                    foreach (Form open in Application.OpenForms)
+                    {
+                        if (open != form)
+                        {
+                            shown = true;
+                            open.Close();
+                            return;
+                        }
+                    }
+                };
+                closer.Start();
+
+                ((Button)Find(form, "btnStart")).PerformClick();
+                WaitForReset(form);
+
+                closer.Stop();
+                Assert.True(shown, "no message for the failed work");
+            }
+        }
+
+        private static Form NewFilledForm(string avi)
+        {
+            Form form = new global::TextToVideoConverter.TextToVideoConverter();
+            form.Show();
+            Find(form, "RTBTXT").Text = string.Join("\n\n", new string('x', 20).ToCharArray());
+            Find(form, "txt_Url").Text = "www.example.com";
+            Find(form, "txt_Output").Text = avi;
+            Find(form, "TxtBackgroundSource").Text = NewFolder();
+            Find(form, "TxtMusicSource").Text = NewFolder();
+            return form;
+        }
+
+        private static void WaitForReset(Form form)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            while (Find(form, "PanelProgress").Visible && watch.Elapsed.TotalSeconds < 30)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
             }
         }
 
