@@ -93,8 +93,6 @@ namespace VideoGen
                     return;
                 }
 
-                String temp = Path.Combine(Path.GetDirectoryName(audiofile), Path.GetFileNameWithoutExtension(audiofile) + ".wav");
-
                 if (audiofile.EndsWith("mp3", StringComparison.OrdinalIgnoreCase))
                 {
                     progress = "Adding audio to AVI...";
@@ -141,9 +139,7 @@ namespace VideoGen
                 g.FillRectangle(Brushes.White, 0, 0, 960, 740);
             }
             //Measure the space required for a single Line
-            SizeF strSize = new SizeF();
-
-            strSize = g.MeasureString(lines, this.fontStr, new SizeF(850, 600));
+            SizeF strSize = g.MeasureString(lines, this.fontStr, new SizeF(850, 600));
 
             //For centering the lines, calculate the starting Y value
             float yP = (600 - strSize.Height) / 2;
@@ -153,10 +149,9 @@ namespace VideoGen
 
             StringFormat StrFormat = new StringFormat(StringFormatFlags.FitBlackBox);
 
-            string type1 = type;
-            if (type1 != null)
+            if (type != null)
             {
-                if (type1 == "FirstScreen")
+                if (type == "FirstScreen")
                 {
                     StrFormat.Alignment = StringAlignment.Center;
                     string _strMessage = "This presentation is brought to you by";
@@ -178,7 +173,7 @@ namespace VideoGen
                     return objBitmap;
 
                 }
-                else if (type1 == "OtherScreen")
+                else if (type == "OtherScreen")
                 {
                     //Set String into horizontal is near
                     StrFormat.Alignment = StringAlignment.Near;
@@ -189,7 +184,7 @@ namespace VideoGen
 
                     return objBitmap;
                 }
-                else if (type1 != "2ndScreen")
+                else if (type != "2ndScreen")
                 {
                     return objBitmap;
                 }
