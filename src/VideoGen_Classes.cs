@@ -386,11 +386,11 @@ namespace VideoGen
             this.backgroundWorker1.ReportProgress(92);
             if (total > seconds)
             {
-                var timeSpanToTrimFromEnd = new TimeSpan(
+                var timeSpanToKeep = new TimeSpan(
                     0, 0, seconds + 1);
 
                 outputFile = "tempSlice.wav";
-                TrimWavFile(tempfile, outputFile, timeSpanToTrimFromEnd);
+                TrimWavFile(tempfile, outputFile, timeSpanToKeep);
 
             }
 
@@ -453,7 +453,7 @@ namespace VideoGen
             }
         }
 
-        public static void TrimWavFile(string inPath, string outPath, TimeSpan cutFromEnd)
+        public static void TrimWavFile(string inPath, string outPath, TimeSpan lengthToKeep)
         {
             using (WaveFileReader reader = new WaveFileReader(inPath))
             {
@@ -461,7 +461,7 @@ namespace VideoGen
                 {
                     int bytesPerMillisecond = reader.WaveFormat.AverageBytesPerSecond / 1000;
 
-                    int endPos = (int)cutFromEnd.TotalMilliseconds * bytesPerMillisecond;
+                    int endPos = (int)lengthToKeep.TotalMilliseconds * bytesPerMillisecond;
                     endPos = endPos - (endPos % reader.WaveFormat.BlockAlign);
 
                     TrimWavFile(reader, writer, endPos);
